@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Music.MP3;
 using System;
 
 public class Reward : MonoBehaviour

@@ -48,7 +48,7 @@ public class CurtainClose : MonoBehaviour
         else
         {
             GameAnalytics.Instance.SubmitData();
-            ParticleManager.instance.ReCollectParticleSystem();
+            ParticleManager.Instance.ReCollectParticleSystem();
             LevelManager.Instance.gameStatus = GameState.Default;
             LevelManager.Instance.StopAllCoroutines();
             LevelManager.Instance.MainCoroutineRunning = false;

@@ -1,0 +1,7 @@
+public enum BoostType
+{
+    ExtraMoves,
+    Hand,
+    Random_color,
+    Bomb
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Character : MonoBehaviour {
+	public static Character Instance;
+
+	void Awake() {
+		Instance = this;
+	}
+}

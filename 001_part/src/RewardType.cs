@@ -1,0 +1,8 @@
+public enum RewardType
+{
+    Gems,
+    ExtraMoves,
+    Hand,
+    Random_color,
+    Bomb
+}

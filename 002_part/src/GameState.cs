@@ -1,0 +1,10 @@
+public enum GameState
+{
+    Default,
+    OnLoad,
+    Complete,
+    /// <summary>
+    /// A level being played.
+    /// </summary>
+    Playing
+}

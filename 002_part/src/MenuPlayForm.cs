@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuPlayForm : MonoBehaviour
+{
+    public void CloseMenu()
+    {
+        gameObject.SetActive(false);
+    }
+}
