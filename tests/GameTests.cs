@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -131,5 +132,123 @@ public class GameTests
         Send("PaymentOnSuccess", "3:abc:def");
         Assert.Equal(3, id);
         Assert.Equal("abc", text);
+    }
+
+    [Fact]
+    public void GameFieldAnim_RedHatAfterWolfClearsBoss_UnlistedLevelHasNoTutorial()
+    {
+        scene.Field.InitCharacter(BossType.BigGrayWolf);
+        var wolf = Boss.Instance;
+        scene.Field.InitCharacter(BossType.None);
+        Assert.False(wolf);
+        Assert.Null(Boss.Instance);
+
+        TargetHolder.level = 2;
+        scene.Field.gameObject.SendMessage("EndAnimGamField");
+        Assert.True(scene.Mask.activeSelf);
+        Assert.False(scene.Tutorial.activeSelf);
+    }
+
+    [Fact]
+    public void PreFailed_AtLimitGraysFreeBoost_ReopeningResetsBuy()
+    {
+        ADHelper.Instance.GetFreeBoostCount = ADHelper.Instance.FREE_BOOST_COUNT;
+        scene.PreFailedPopup.SetActive(true);
+        var free = scene.PreFailedPopup.transform.Find("Banner/Free");
+        Assert.Same(UIManager.Instance.GrayShaderMaterial, free.GetComponent<Image>().material);
+        Assert.False(free.GetComponent<Button>().interactable);
+
+        var buy = scene.PreFailedPopup.transform.Find("Banner/Buy").GetComponent<Button>();
+        buy.interactable = false;
+        scene.PreFailedPopup.SetActive(false);
+        scene.PreFailedPopup.SetActive(true);
+        Assert.True(buy.interactable);
+        Assert.Equal(2, Asked("SoundBase PlayOneShot gameOver"));
+    }
+
+    [Fact]
+    public void Reward_EachBoostGoesToItsOwnSpriteAndCounterAtNoPrice()
+    {
+        var reward = scene.RewardPopup.GetComponent<Reward>();
+        for (int type = (int)RewardType.ExtraMoves; type <= (int)RewardType.Bomb; type++)
+        {
+            Reward.GetReward((RewardType)type, type);
+            Assert.Same(reward.sprites[type], reward.icon.sprite);
+        }
+        Assert.Equal(new[] { 1, 2, 3, 4 }, InitScript.Instance.boostCount);
+        Assert.Equal(100, InitScript.Instance.gems);
+    }
+
+    [Fact]
+    public void CurtainClose_OnLoadCompleteAndPlayingBranches()
+    {
+        scene.Curtain.SendMessage("ToScenesOrMap");
+        scene.Curtain.SendMessage("ToScenesOrMap");
+        Assert.Equal(4, InitScript.Instance.lives);
+        Assert.Equal(GameState.OnLoad, LevelManager.Instance.gameStatus);
+        Assert.Equal(1, Asked("SoundBase PlayOneShot click"));
+
+        LevelManager.Instance.gameStatus = GameState.Complete;
+        LevelManager.Instance.MainCoroutineRunning = true;
+        scene.Curtain.SendMessage("ToScenesOrMap");
+        Assert.Equal(GameState.Default, LevelManager.Instance.gameStatus);
+        Assert.False(LevelManager.Instance.MainCoroutineRunning);
+        Assert.Equal(1, Asked("LevelManager StopAllCoroutines"));
+        Assert.True(scene.Particle.activeSelf);
+
+        TargetHolder.level = 7;
+        LevelManager.Instance.gameStatus = GameState.Playing;
+        LevelManager.Instance.MainCoroutineRunning = true;
+        scene.Curtain.SendMessage("ToScenesOrMap");
+        Assert.Equal(1, Asked("RiseSdk.TrackEvent level 7"));
+        Assert.False(scene.Particle.activeSelf);
+        Assert.Equal(GameState.Default, LevelManager.Instance.gameStatus);
+        Assert.False(LevelManager.Instance.MainCoroutineRunning);
+        Assert.Equal(2, Asked("LevelManager StopAllCoroutines"));
+        Assert.Equal(4, InitScript.Instance.lives);
+    }
+
+    [Fact]
+    public void Listener_InSceneIsReused_LosingFocusOrResumingForwardsNothing()
+    {
+        UnityEngine.Object.Destroy(RiseSdkListener.Instance.gameObject);
+        var placed = new GameObject("Placed").AddComponent<RiseSdkListener>();
+        log.GetStringBuilder().Clear();
+        Assert.Same(placed, RiseSdkListener.Instance);
+        placed.gameObject.SendMessage("OnApplicationPause", false);
+        placed.gameObject.SendMessage("OnApplicationFocus", false);
+        Assert.Empty(Lines());
+    }
+
+    [Fact]
+    public void Listener_UnparsableRewardGivesZero_NoSubscriberIsLogged()
+    {
+        int amount = -1;
+        Action<int> handler = n => amount = n;
+        RiseSdkListener.GetRewardAdSuccessEvent += handler;
+        Send("GetRewardAdSuccess", "abc");
+        Assert.Equal(0, amount);
+
+        RiseSdkListener.GetRewardAdSuccessEvent -= handler;
+        Send("GetRewardAdSuccess", "5");
+        Assert.Equal(0, amount);
+        Assert.Equal(1, Asked("GetRewardAdSuccessEvent Length = 0"));
+    }
+
+    [Fact]
+    public void Listener_PayloadRules()
+    {
+        var raised = new List<object>();
+        RiseSdkListener.OnCloudHasNewMailEvent += b => raised.Add(b);
+        RiseSdkListener.OnCloudVerifiedEvent += b => raised.Add(b);
+        RiseSdkListener.OnCloudSalesClickEvent += n => raised.Add(n);
+        RiseSdkListener.OnAlertDlgBtnClickEvent += s => raised.Add(s);
+        RiseSdkListener.OnLoadAchievementsCompleteEvent += s => raised.Add(s);
+        Send("OnCloudHasNewMail", " 1 ");
+        Send("OnCloudVerified", "true");
+        Send("OnCloudSalesClick", "");
+        Send("OnAlertDlgBtnClick", null);
+        Send("OnLoadAchievementsComplete", null);
+        Assert.Equal(new object[] { true, false, 0, "", "{}" }, raised);
     }
 }
