@@ -209,15 +209,18 @@ public class GameTests
     }
 
     [Fact]
-    public void Listener_InSceneIsReused_LosingFocusOrResumingForwardsNothing()
+    public void Listener_InSceneStartsAndIsReused_LosingFocusOrResumingForwardsNothing()
     {
         UnityEngine.Object.Destroy(RiseSdkListener.Instance.gameObject);
-        var placed = new GameObject("Placed").AddComponent<RiseSdkListener>();
+        // As at launch, when nothing has asked for Instance yet.
+        typeof(RiseSdkListener).GetField("RiseSdk", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         log.GetStringBuilder().Clear();
+        var placed = new GameObject("Placed").AddComponent<RiseSdkListener>();
         Assert.Same(placed, RiseSdkListener.Instance);
         placed.gameObject.SendMessage("OnApplicationPause", false);
         placed.gameObject.SendMessage("OnApplicationFocus", false);
-        Assert.Empty(Lines());
+        placed.gameObject.SendMessage("OnApplicationPause", true);
+        Assert.Equal(new[] { "RiseSdk.OnStart", "RiseSdk.OnPause" }, Lines());
     }
 
     [Fact]

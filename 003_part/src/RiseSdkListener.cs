@@ -92,8 +92,8 @@ public class RiseSdkListener : MonoBehaviour {
         if (!_instance)
         {
           var obj = new GameObject("RiseSdkListener");
-        // The field is set before AddComponent because AddComponent runs Awake at once, and Awake
-        // calls RiseSdk.OnStart.
+        // The field is set before AddComponent, which runs Awake at once; Awake sets it too, for a
+        // listener already placed in the scene.
         RiseSdk = RiseSdk.Instance;
           _instance = obj.AddComponent<RiseSdkListener>();
           // Keeps the listener alive across scene loads so callbacks keep arriving after a scene
@@ -155,6 +155,7 @@ public class RiseSdkListener : MonoBehaviour {
 
   void Awake()
   {
+    RiseSdk = RiseSdk.Instance;
     RiseSdk.OnStart();
   }
 
