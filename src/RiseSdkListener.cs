@@ -110,7 +110,7 @@ public class RiseSdkListener : MonoBehaviour {
   /// Parses a numeric callback payload and returns 0 when it cannot be parsed, including null. For
   /// example, "5" gives 5 and "abc" gives 0.
   /// </summary>
-  private static int pauseInt(string data)
+  private static int parseInt(string data)
   {
     int state = 0;
     try
@@ -185,7 +185,7 @@ public class RiseSdkListener : MonoBehaviour {
       Debug.Log("GetRewardAdSuccess + " + data);
       // An unparsable payload becomes 0, so subscribers cannot tell it apart from a real value of
       // 0.
-      int state = pauseInt(data);
+      int state = parseInt(data);
 
       // The subscriber list is checked first so a reward with no listener is logged rather than
       // raised.
