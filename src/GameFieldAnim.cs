@@ -33,7 +33,7 @@ public class GameFieldAnim : MonoBehaviour {
 			
 		switch (_bossType) {
 		case BossType.None:
-			CurrentPlayer = Instantiate (RedHatPrefeb , Vector3.zero , Quaternion.identity ) as GameObject;
+			CurrentPlayer = Instantiate (RedHatPrefeb , Vector3.zero , Quaternion.identity );
 			// Set the parent before the scale and position so both values are relative to the
 			// field's parent.
 			CurrentPlayer.transform.parent = this.transform.parent;
@@ -42,7 +42,7 @@ public class GameFieldAnim : MonoBehaviour {
 			break;
 		case BossType.BigGrayWolf:
 
-			CurrentPlayer = Instantiate(BigGrayWolfPrefeb,Vector3.zero ,Quaternion.identity ) as GameObject;
+			CurrentPlayer = Instantiate(BigGrayWolfPrefeb,Vector3.zero ,Quaternion.identity );
 			CurrentPlayer.transform.parent = this.transform.parent;
 			CurrentPlayer.transform.localScale = new Vector3(0.9f ,0.9f ,0.9f );
 			CurrentPlayer.transform.localPosition = CharacterPosition;

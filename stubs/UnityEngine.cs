@@ -15,12 +15,12 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var clone = ((GameObject)original).Clone();
+            var clone = ((GameObject)(Object)original).Clone();
             clone.transform.localPosition = position;
             clone.Enable();
-            return clone;
+            return (T)(Object)clone;
         }
 
         public static void Destroy(Object obj)
