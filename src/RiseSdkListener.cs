@@ -242,7 +242,7 @@ public class RiseSdkListener : MonoBehaviour {
   {
     // Null becomes an empty JSON object, "{}", so subscribers can parse the result without a null
     // check.
-    json = json == null ? "{" + "}" : json;
+    json = json == null ? "{}" : json;
 
     OnLoadAchievementsCompleteEvent(json);
   }
