@@ -6,12 +6,12 @@ using UnityEngine.UI;
 
 var scene = new Scene();
 
-Console.WriteLine("== J6 hold the chosen level");
+Console.WriteLine("== hold the chosen level");
 TargetHolder.level = 1;
 scene.Holder.SendMessage("Start");
 Console.WriteLine("level " + TargetHolder.level);
 
-Console.WriteLine("== J1 place the level's character");
+Console.WriteLine("== place the level's character");
 scene.Field.InitCharacter(BossType.None);
 var redHat = Character.Instance;
 Console.WriteLine($"{redHat.name} under {redHat.transform.parent.name} at {redHat.transform.localPosition}, scale {redHat.transform.localScale}");
@@ -20,11 +20,11 @@ var wolf = Boss.Instance;
 Console.WriteLine($"{wolf.name} under {wolf.transform.parent.name} at {wolf.transform.localPosition}, scale {wolf.transform.localScale}");
 Console.WriteLine($"boss hp {wolf.hp}, first attack round {wolf.firstAttackRound}, attack frequency {wolf.attackFrequency}, obstacle attacks {wolf.obstacleAttackNum}, resistance {wolf.resistance}; red hat left {(bool)redHat}");
 
-Console.WriteLine("== J2 end of the field's opening animation");
+Console.WriteLine("== end of the field's opening animation");
 scene.Field.gameObject.SendMessage("EndAnimGamField");
 Console.WriteLine($"mask active {scene.Mask.activeSelf}, tutorial started {scene.Tutorial.activeSelf}");
 
-Console.WriteLine("== J3 the pre-failed popup");
+Console.WriteLine("== the pre-failed popup");
 void OpenPreFailed()
 {
     scene.PreFailedPopup.SetActive(false);
@@ -38,14 +38,14 @@ OpenPreFailed();
 ADHelper.Instance.GetFreeBoostCount = ADHelper.Instance.FREE_BOOST_COUNT;
 OpenPreFailed();
 
-Console.WriteLine("== J4 grant a reward");
+Console.WriteLine("== grant a reward");
 var reward = scene.RewardPopup.GetComponent<Reward>();
 Reward.GetReward(RewardType.Gems, 50);
 Console.WriteLine($"gems {InitScript.Instance.gems}; popup open {scene.RewardPopup.activeSelf}: {reward.icon.sprite.name} {reward.Count.text}");
 Reward.GetReward(RewardType.Bomb, 2);
 Console.WriteLine($"bombs {InitScript.Instance.boostCount[(int)BoostType.Bomb]}, gems {InitScript.Instance.gems}; popup: {reward.icon.sprite.name} {reward.Count.text}");
 
-Console.WriteLine("== J5 the curtain between menu and level");
+Console.WriteLine("== the curtain between menu and level");
 foreach (var state in new[] { GameState.Default, GameState.OnLoad, GameState.Playing, GameState.Complete })
 {
     LevelManager.Instance.gameStatus = state;
@@ -57,7 +57,7 @@ foreach (var state in new[] { GameState.Default, GameState.OnLoad, GameState.Pla
 scene.Curtain.SendMessage("SetFalse");
 Console.WriteLine("curtain shown " + scene.Curtain.activeSelf);
 
-Console.WriteLine("== J7 the SDK's lifecycle");
+Console.WriteLine("== the SDK's lifecycle");
 var listener = RiseSdkListener.Instance.gameObject;
 Console.WriteLine($"listener object {listener.name}");
 listener.SendMessage("OnApplicationPause", true);
@@ -65,7 +65,7 @@ listener.SendMessage("OnApplicationPause", false);
 listener.SendMessage("OnApplicationFocus", true);
 listener.SendMessage("OnApplicationQuit");
 
-Console.WriteLine("== J8 the SDK's callbacks");
+Console.WriteLine("== the SDK's callbacks");
 RiseSdkListener.OnPaymentFailureEvent += (id, text) => Console.WriteLine($"OnPaymentFailureEvent {id} \"{text}\"");
 RiseSdkListener.OnAdShowEvent += (id, text) => Console.WriteLine($"OnAdShowEvent {id} \"{text}\"");
 RiseSdkListener.GetRewardAdSuccessEvent += amount => Console.WriteLine($"GetRewardAdSuccessEvent {amount}");

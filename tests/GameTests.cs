@@ -30,7 +30,7 @@ public class GameTests
     static void Send(string receiver, string data) { RiseSdkListener.Instance.gameObject.SendMessage(receiver, data); }
 
     [Fact]
-    public void J1_InitCharacter_PlacesRedHatThenWolf()
+    public void InitCharacter_PlacesRedHatThenWolf()
     {
         scene.Field.InitCharacter(BossType.None);
         var redHat = Character.Instance;
@@ -50,7 +50,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J2_EndOfFieldAnimation_ShowsMaskAndStartsListedTutorial()
+    public void EndOfFieldAnimation_ShowsMaskAndStartsListedTutorial()
     {
         TargetHolder.level = 1;
         scene.Field.gameObject.SendMessage("EndAnimGamField");
@@ -59,7 +59,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J3_PreFailedPopup_BelowLimitOffersFreeBoost()
+    public void PreFailedPopup_BelowLimitOffersFreeBoost()
     {
         scene.PreFailedPopup.SetActive(true);
         var free = scene.PreFailedPopup.transform.Find("Banner/Free");
@@ -72,7 +72,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J4_GemsReward_AddsGemsAndShowsPopup()
+    public void GemsReward_AddsGemsAndShowsPopup()
     {
         Reward.GetReward(RewardType.Gems, 50);
         var reward = scene.RewardPopup.GetComponent<Reward>();
@@ -83,7 +83,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J5_CurtainFromMenu_StartsLevelLoadThenHides()
+    public void CurtainFromMenu_StartsLevelLoadThenHides()
     {
         scene.Curtain.SendMessage("ToScenesOrMap");
         Assert.False(scene.MenuPlay.activeSelf);
@@ -98,7 +98,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J6_TargetHolder_KeepsLevelAndObject()
+    public void TargetHolder_KeepsLevelAndObject()
     {
         TargetHolder.level = 5;
         scene.Holder.SendMessage("Start");
@@ -107,7 +107,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J7_Listener_MadeOnceAndForwardsLifecycle()
+    public void Listener_MadeOnceAndForwardsLifecycle()
     {
         UnityEngine.Object.Destroy(RiseSdkListener.Instance.gameObject);
         log.GetStringBuilder().Clear();
@@ -124,7 +124,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J8_PaymentCallback_RaisesNumberAndText()
+    public void PaymentCallback_RaisesNumberAndText()
     {
         int id = -1;
         string text = null;
